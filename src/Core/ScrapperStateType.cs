@@ -1,0 +1,11 @@
+namespace ElviTec.Core
+{
+    /// <summary>
+    /// Only FetchingData shows a progress bar.
+    /// </summary>
+    public enum ScrapperStateType
+    {
+        Idle,
+        FetchingData,
+    }
+}
