@@ -17,8 +17,8 @@ namespace ElviTec
     class MainController
     {
         private Logger mLogger = LogManager.GetCurrentClassLogger();
-        private const string VLOOKUP_TABLE_FILENAME = "Data\\vlookup_table.csv";
-        private const string SHORT_NAMES_FILENAME = "Data\\shortnames.txt";
+        private const string VLOOKUP_TABLE_FILENAME = "Data/vlookup_table.csv";
+        private const string SHORT_NAMES_FILENAME = "Data/shortnames.txt";
         
         private WebDataScrapper mDataScrapper;
         private RatingCalculator mRatingCalculator;

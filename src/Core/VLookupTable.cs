@@ -90,11 +90,13 @@ namespace ElviTec.Core
                             int minutes = int.Parse(timevalue[0]);
                             int seconds = int.Parse(timevalue[1]);
                             int millisec = 0;
+                            int fractionDigits = 0;
                             if (timevalue.Length == 3)
                             {
                                 if (!string.IsNullOrEmpty(timevalue[2].Trim()))
                                 {
                                     millisec = int.Parse(timevalue[2]);
+                                    fractionDigits = timevalue[2].Trim().Length;
                                 }
                             }
                             else
@@ -104,18 +106,15 @@ namespace ElviTec.Core
                                     // For example, "58.34" becomes 0 minutes, 58 seconds and 34 as
                                     // the fraction, giving 58.34 seconds.
                                     millisec = seconds;
+                                    fractionDigits = timevalue[1].Trim().Length;
                                     seconds = minutes;
                                     minutes = 0;
                                 }
                             }
-                            // value is split in to effectively 3dp. eg 1.06 = 1sec, 6 - hundredths 
-                            double divider = millisec;
-                            // Shifts the fraction digits below one second. For example, 5 gives
-                            // 0.5 and 45 gives 0.45, so "1.02.5" gives 62.5 seconds.
-                            while (divider > 1.0)
-                            {
-                                divider /= 10.0;
-                            }
+                            // Shifts the fraction digits below one second by their count. For
+                            // example, 5 gives 0.5, 45 gives 0.45 and 06 gives 0.06, so "1.02.5"
+                            // gives 62.5 seconds.
+                            double divider = millisec / Math.Pow(10, fractionDigits);
                             double time = (minutes * 60) + seconds + divider;
                             string track = distanceCaptions[i];
                             AddValue(track, trackState, distance, time);

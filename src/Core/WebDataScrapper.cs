@@ -372,11 +372,9 @@ namespace ElviTec.Core
                         if (racesNodes[i].Name == "option")
                         {
                             string raceLink = racesNodes[i].Attributes["value"].Value;
-                            // The race name is taken from the sibling right after the option
-                            // element, not from the option itself. This assumes the parser leaves
-                            // option text as a following node, which is why OptionFixNestedTags is
-                            // off for this page.
-                            string raceName = racesNodes[i + 1].InnerText.Trim();
+                            // The race name is the option's own text, which the parser keeps
+                            // inside the option element.
+                            string raceName = racesNodes[i].InnerText.Trim();
                             raceNames.Add(raceName);
                             raceLinks.Add(raceLink);
                         }
