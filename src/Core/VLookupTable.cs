@@ -30,7 +30,7 @@ namespace ElviTec.Core
         public VLookupTable(ShortNamesList shortNamesList)
         {
             // The correction for a race that is d metres (1 to 20) past the nearest shorter listed
-            // distance is at index d-1. For example, 3 metres over adds 0.2 seconds.
+            // distance is at index d-1. For example, 3 metres over adds 0.1 seconds.
             mCorrectionTimeTable = new double[] { 0.0, 0.0, 0.1, 0.2, 0.2, 0.3, 0.3, 0.4, 0.45, 0.5, 0.5, 0.6, 0.6, 0.6, 0.7, 0.7, 0.7, 0.9, 0.9, 1.0 };
             mShortNamesList = shortNamesList;
             
