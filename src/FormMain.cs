@@ -144,9 +144,8 @@ namespace ElviTec
                         // The row is sized to the trend image plus 4 pixels of padding, for
                         // example a 40 px graph gives a 44 px row.
                         row.Height = pr.Graph.Height + 4;
-
-                        tsmiExportCSV.Enabled = mRatings.Count > 0;
                     }
+                    tsmiExportCSV.Enabled = mRatings.Count > 0;
                     // Rows are added in list order, so any column sort the user chose is applied
                     // again to the new rows.
                     if (dgvResults.SortOrder != SortOrder.None)
@@ -281,18 +280,21 @@ namespace ElviTec
                     cbRaces.SelectedIndex = Filter.RaceIndex;
                     chbAllRaces.Checked = Filter.AllRaces;
                     cbRaces.Enabled = !Filter.AllRaces && cbRaces.Items.Count > 0;
-
-                    cbDate.SelectedIndexChanged += cbDate_SelectedIndexChanged;
-                    cbTracks.SelectedIndexChanged += cbTracks_SelectedIndexChanged;
-                    cbRaces.SelectedIndexChanged += cbRaces_SelectedIndexChanged;
-                    // Handlers are reattached only after every control holds the new filter. The
-                    // checkbox shares the race handler.
-                    chbAllRaces.CheckedChanged += cbRaces_SelectedIndexChanged;
                 }
                 catch (Exception ex)
                 {
                     mLogger.Error(String.Format("Error {0} {1}", ex.Message, ex.StackTrace));
                     ShowError(ex.Message);
+                }
+                finally
+                {
+                    cbDate.SelectedIndexChanged += cbDate_SelectedIndexChanged;
+                    cbTracks.SelectedIndexChanged += cbTracks_SelectedIndexChanged;
+                    cbRaces.SelectedIndexChanged += cbRaces_SelectedIndexChanged;
+                    // Handlers are reattached only after every control holds the new filter, or
+                    // after a failed selection, so later user choices still raise events. The
+                    // checkbox shares the race handler.
+                    chbAllRaces.CheckedChanged += cbRaces_SelectedIndexChanged;
                 }
             }
         }
@@ -317,12 +319,14 @@ namespace ElviTec
                 {
                     try
                     {
-                        FormShortNames fsn = new FormShortNames();
-                        fsn.Owner = this;
-                        fsn.SetNames(names);
-                        if (fsn.ShowDialog() == DialogResult.OK)
+                        using (FormShortNames fsn = new FormShortNames())
                         {
-                            return fsn.GetNames();
+                            fsn.Owner = this;
+                            fsn.SetNames(names);
+                            if (fsn.ShowDialog() == DialogResult.OK)
+                            {
+                                return fsn.GetNames();
+                            }
                         }
                     }
                     catch (Exception ex)
@@ -352,52 +356,61 @@ namespace ElviTec
         {
             try
             {
-                SaveFileDialog sfd = new SaveFileDialog();
-                sfd.DefaultExt = ".csv";
-                sfd.Filter = "csv file with commas|*.csv|csv file with semicolons|*.csv";
-                sfd.FilterIndex = 0;
-                if (sfd.ShowDialog() == DialogResult.OK)
+                using (SaveFileDialog sfd = new SaveFileDialog())
                 {
-                    Char delimeter = ',';
-                    // FilterIndex is 1-based, so 2 is the semicolon entry. Both entries save with
-                    // the .csv extension.
-                    if (sfd.FilterIndex == 2)
+                    sfd.DefaultExt = ".csv";
+                    sfd.Filter = "csv file with commas|*.csv|csv file with semicolons|*.csv";
+                    sfd.FilterIndex = 0;
+                    if (sfd.ShowDialog() == DialogResult.OK)
                     {
-                        delimeter = ';';
-                    }
-                    using (StreamWriter wfile = File.CreateText(sfd.FileName))
-                    {
-                        StringBuilder sb = new StringBuilder();
-                        for (int i = 0; i < dgvResults.ColumnCount; i++)
+                        Char delimeter = ',';
+                        // FilterIndex is 1-based, so 2 is the semicolon entry. Both entries save with
+                        // the .csv extension.
+                        if (sfd.FilterIndex == 2)
                         {
-                            // The trend image column is left out of both the header and the data
-                            // rows.
-                            if (i != ColumnGraph.Index)
-                            {
-                                sb.Append(dgvResults.Columns[i].HeaderText);
-                                sb.Append(delimeter);
-                            }
+                            delimeter = ';';
                         }
-                        // Each field is followed by the delimiter, so the trailing one is trimmed
-                        // from the line.
-                        String colHeader = sb.ToString().TrimEnd(delimeter);
-                        wfile.WriteLine(colHeader);
-
-                        for (int i = 0; i < dgvResults.RowCount; i++)
+                        using (StreamWriter wfile = File.CreateText(sfd.FileName))
                         {
-                            sb.Clear();
-                            for (int j = 0; j < dgvResults.ColumnCount; j++)
+                            StringBuilder sb = new StringBuilder();
+                            for (int i = 0; i < dgvResults.ColumnCount; i++)
                             {
-                                if (j != ColumnGraph.Index)
+                                // The trend image column is left out of both the header and the data
+                                // rows.
+                                if (i != ColumnGraph.Index)
                                 {
-                                    // Cell values are written as stored, so ratings appear as the
-                                    // values already rounded in SetRatings.
-                                    sb.Append(dgvResults[j, i].Value);
+                                    sb.Append(dgvResults.Columns[i].HeaderText);
                                     sb.Append(delimeter);
                                 }
                             }
-                            String line = sb.ToString().TrimEnd(delimeter);
-                            wfile.WriteLine(line);
+                            // Each field is followed by the delimiter, so the trailing one is trimmed
+                            // from the line.
+                            String colHeader = sb.ToString().TrimEnd(delimeter);
+                            wfile.WriteLine(colHeader);
+
+                            for (int i = 0; i < dgvResults.RowCount; i++)
+                            {
+                                sb.Clear();
+                                for (int j = 0; j < dgvResults.ColumnCount; j++)
+                                {
+                                    if (j != ColumnGraph.Index)
+                                    {
+                                        // Cell values are written as stored, so ratings appear as the
+                                        // values already rounded in SetRatings. A value holding the
+                                        // delimiter is quoted, with its quotes doubled, so that it
+                                        // stays one field.
+                                        String value = Convert.ToString(dgvResults[j, i].Value);
+                                        if (value.IndexOf(delimeter) >= 0)
+                                        {
+                                            value = "\"" + value.Replace("\"", "\"\"") + "\"";
+                                        }
+                                        sb.Append(value);
+                                        sb.Append(delimeter);
+                                    }
+                                }
+                                String line = sb.ToString().TrimEnd(delimeter);
+                                wfile.WriteLine(line);
+                            }
                         }
                     }
                 }

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using ElviTec.Core;
 using ElviTec.Core.Data;
+using System.Globalization;
 using System.IO;
 using NLog;
 using ErrorEventArgs = ElviTec.Core.ErrorEventArgs;
@@ -186,8 +187,8 @@ namespace ElviTec
         }
 
         /// <summary>
-        /// Overwrites any existing file. Fields are written unquoted, so a comma inside a name
-        /// shifts the columns.
+        /// Overwrites any existing file. Numbers are written with a dot whatever the culture, and
+        /// a text field holding a comma is quoted, so that every line keeps its columns.
         /// </summary>
         private void ExportRatings(string fileName, ParticipantRating[] ratings)
         {
@@ -198,23 +199,35 @@ namespace ElviTec
                 for (int i = 0; i < ratings.Length; i++)
                 {
                     ParticipantRating participant = ratings[i];
-                    string line = string.Format("{0},{1},{2},{3},{4},{5:N1},{6:N1},{7:N1},{8:N1},{9:N1},{10},{11}",
+                    string line = string.Format(CultureInfo.InvariantCulture, "{0},{1},{2},{3},{4},{5:N1},{6:N1},{7:N1},{8:N1},{9:N1},{10},{11}",
                         participant.TabNo,
-                        participant.FormLine,
-                        participant.HorseName,
-                        participant.Type,
-                        participant.HorseJockey,
+                        CsvField(participant.FormLine),
+                        CsvField(participant.HorseName),
+                        CsvField(participant.Type),
+                        CsvField(participant.HorseJockey),
                         participant.LastStartRatings[3],
                         participant.LastStartRatings[2],
                         participant.LastStartRatings[1],
                         participant.LastStartRatings[0],
                         participant.AverageRating,
                         participant.Distance,
-                        participant.Track);
+                        CsvField(participant.Track));
                     sw.WriteLine(line);
                 }
                 sw.Close();
             }
+        }
+
+        /// <summary>
+        /// Quotes a field that holds a comma, with its quotes doubled, so that it stays one field.
+        /// </summary>
+        private static string CsvField(string value)
+        {
+            if (value != null && value.IndexOf(',') >= 0)
+            {
+                return "\"" + value.Replace("\"", "\"\"") + "\"";
+            }
+            return value;
         }
 
         private void mMainView_ReloadeDataNeed(object sender, EventArgs e)
@@ -232,11 +245,15 @@ namespace ElviTec
         }
 
         /// <summary>
-        /// Each call makes a new timer without disposing the previous one. The timer callback runs
+        /// Each call disposes the previous timer before it makes a new one. The timer callback runs
         /// on a thread-pool thread, so the view must marshal SetStatusMessage itself.
         /// </summary>
         private void StartLoadingData()
         {
+            if (mUpdateTimer != null)
+            {
+                mUpdateTimer.Dispose();
+            }
             mUpdateTimer = new System.Threading.Timer(stateObj =>
             {
                 ScrapperState state = mDataScrapper.State;

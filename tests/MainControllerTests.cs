@@ -1,6 +1,8 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using Xunit;
 
 namespace ElviTec.Tests
@@ -139,7 +141,18 @@ namespace ElviTec.Tests
             RecordingView view = Load();
             string folder = Path.Combine(mFolder, "export");
 
-            view.ExportAllRaces(folder);
+            // On a machine whose culture writes decimals with a comma, which the file's columns
+            // can't hold.
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                view.ExportAllRaces(folder);
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
 
             Assert.Equal(new[] { "Eagle Farm", "Flemington", "Randwick" }, Directory.GetDirectories(Path.Combine(folder, "Today")).Select(Path.GetFileName).OrderBy(n => n));
             Assert.Empty(Directory.GetFiles(Path.Combine(folder, "Today", "Eagle Farm")));

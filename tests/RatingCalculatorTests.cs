@@ -63,12 +63,15 @@ namespace ElviTec.Tests
         }
 
         [Fact]
-        public void Calculate_RatesATimeOfASecondOrLessZeroEvenWithoutAParTime()
+        public void Calculate_RatesATimeOfASecondOrLessZeroEvenWithoutAParTimeAndLeavesItOutOfTheAverage()
         {
             ParticipantRating rating = Rate(Start("RAND", 1.0), Start("KEMB", 0));
 
             Assert.Equal(new double[4], rating.LastStartRatings);
             Assert.False(rating.CalculationFailed);
+
+            // Beside a rated start, one without a time leaves the average alone.
+            Assert.Equal(90.0, Rate(Start("RAND", 70.5), Start("RAND", 0)).AverageRating, 6);
         }
     }
 }

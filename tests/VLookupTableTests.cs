@@ -42,11 +42,12 @@ namespace ElviTec.Tests
         [Fact]
         public void Load_ReadsBothTimeFormsUnderASemicolonHeader()
         {
-            VLookupTable table = Load("Randwick;Rosehill\n1000(Good)57.05;1000(Good)0.57.5\n1200(Soft)1.10.10;\n");
+            VLookupTable table = Load("Randwick;Rosehill\n1000(Good)57.05;1000(Good)0.57.5\n1200(Soft)1.10.10;1200(Soft)1.10.06\n");
 
             Assert.Equal(57.05, table.GetRaceParTime("RAND", "Good", 1000).Value, 6);
             Assert.Equal(57.5, table.GetRaceParTime("ROSE", "Good", 1000).Value, 6);
             Assert.Equal(70.1, table.GetRaceParTime("RAND", "Soft", 1200).Value, 6);
+            Assert.Equal(70.06, table.GetRaceParTime("ROSE", "Soft", 1200).Value, 6);
         }
 
         [Fact]

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -35,7 +36,17 @@ namespace ElviTec.Tests
         [Fact]
         public void RacePage_KeepsTabNumbersPastScratchingsAndReadsUpToFourStartsAfterTheLastWin()
         {
-            Meeting randwick = Fetch(mSite.Port).TodayMeetings[0];
+            // On a machine whose culture writes decimals with a comma, as the site's numbers don't.
+            CultureInfo.DefaultThreadCurrentCulture = new CultureInfo("de-DE");
+            Meeting randwick;
+            try
+            {
+                randwick = Fetch(mSite.Port).TodayMeetings[0];
+            }
+            finally
+            {
+                CultureInfo.DefaultThreadCurrentCulture = null;
+            }
             Race race = randwick.Races[0];
 
             Assert.Equal("Good 4", randwick.Track);

@@ -27,8 +27,12 @@ namespace ElviTec.Core {
 				double rating = 0;
 				if (startRating.HasValue) {
 					rating = startRating.Value;
-					startRatings.Add(rating);
-					averageRating += rating;
+					// A start with no time is rated 0 and, like a failed one, left out of the
+					// average.
+					if (Math.Abs(rating) > double.Epsilon) {
+						startRatings.Add(rating);
+						averageRating += rating;
+					}
 				} else {
 					participantRating.CalculationFailed = true;
 				}
@@ -37,7 +41,8 @@ namespace ElviTec.Core {
 				participantRating.LastStartRatings[i] = rating;
 			}
 
-			// Only starts with a par time count toward the average; with none the average is 0.
+			// Only starts with a par time and a time count toward the average; with none the
+			// average is 0.
 			if (startRatings.Count == 0) {
 				participantRating.AverageRating = 0.0;
 			} else {
@@ -126,6 +131,9 @@ namespace ElviTec.Core {
 						graph.FillEllipse(dataBrush, rectX, rectY, 6, 6);
 					}
 				}
+				graph.Dispose();
+				dataBrush.Dispose();
+				dataPen.Dispose();
 			}
 			return graphImage;
 		}

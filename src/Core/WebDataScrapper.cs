@@ -182,8 +182,8 @@ namespace ElviTec.Core
             List<RaceScrapper> finishedScrappers = new List<RaceScrapper>();
             bool isErrorOccured = false;
             string error = null;
-            // The queue doubles as the lock object. Every Dequeue after startup, and every update
-            // to the shared counters and lists, happens while holding it.
+            // The queue doubles as the lock object. Every Dequeue, and every update to the shared
+            // counters and lists, happens while holding it.
             object syncObj = racesQueue;
 
             int racesCount  = racesQueue.Count;
@@ -243,13 +243,16 @@ namespace ElviTec.Core
                 }
             }
 
-            // The first batch is dequeued before any scrapper thread has started, so no lock is
-            // needed for this part.
-            for (int i = 0; i < scrappers.Count; i++)
+            // The first batch is dequeued under the lock too, because a scrapper started here may
+            // finish and dequeue its next race before this loop ends.
+            lock (syncObj)
             {
-                if (racesQueue.Count > 0)
+                for (int i = 0; i < scrappers.Count; i++)
                 {
-                    scrappers[i].FetchRaceAsync(racesQueue.Dequeue());
+                    if (racesQueue.Count > 0)
+                    {
+                        scrappers[i].FetchRaceAsync(racesQueue.Dequeue());
+                    }
                 }
             }
 
@@ -603,7 +606,7 @@ namespace ElviTec.Core
                             startInfo.Barrier = double.Parse(barrierWords[barrierWords.Length - 1], CultureInfo.InvariantCulture);
                             string[] timeWords = cells[11].Split(':');
                             int mins           = int.Parse(timeWords[0]);
-                            double seconds     = double.Parse(timeWords[1]);
+                            double seconds     = double.Parse(timeWords[1], CultureInfo.InvariantCulture);
                             // Time is "m:ss.ff". For example, "1:10.50" gives 70.5 seconds.
                             startInfo.TimeSeconds = mins*60 + seconds;
                             startInfo.Track    = cells[13];
