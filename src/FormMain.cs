@@ -364,8 +364,8 @@ namespace ElviTec
                     if (sfd.ShowDialog() == DialogResult.OK)
                     {
                         Char delimeter = ',';
-                        // FilterIndex is 1-based, so 2 is the semicolon entry. Both entries save with
-                        // the .csv extension.
+                        // FilterIndex is 1-based, so 2 is the semicolon entry. Both entries save
+                        // with the .csv extension.
                         if (sfd.FilterIndex == 2)
                         {
                             delimeter = ';';
@@ -375,16 +375,16 @@ namespace ElviTec
                             StringBuilder sb = new StringBuilder();
                             for (int i = 0; i < dgvResults.ColumnCount; i++)
                             {
-                                // The trend image column is left out of both the header and the data
-                                // rows.
+                                // The trend image column is left out of both the header and the
+                                // data rows.
                                 if (i != ColumnGraph.Index)
                                 {
                                     sb.Append(dgvResults.Columns[i].HeaderText);
                                     sb.Append(delimeter);
                                 }
                             }
-                            // Each field is followed by the delimiter, so the trailing one is trimmed
-                            // from the line.
+                            // Each field is followed by the delimiter, so the trailing one is
+                            // trimmed from the line.
                             String colHeader = sb.ToString().TrimEnd(delimeter);
                             wfile.WriteLine(colHeader);
 
@@ -395,10 +395,10 @@ namespace ElviTec
                                 {
                                     if (j != ColumnGraph.Index)
                                     {
-                                        // Cell values are written as stored, so ratings appear as the
-                                        // values already rounded in SetRatings. A value holding the
-                                        // delimiter is quoted, with its quotes doubled, so that it
-                                        // stays one field.
+                                        // Cell values are written as stored, so ratings appear as
+                                        // the values already rounded in SetRatings. A value holding
+                                        // the delimiter is quoted, with its quotes doubled, so that
+                                        // it stays one field.
                                         String value = Convert.ToString(dgvResults[j, i].Value);
                                         if (value.IndexOf(delimeter) >= 0)
                                         {
