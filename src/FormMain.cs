@@ -399,12 +399,8 @@ namespace ElviTec
                                         // the values already rounded in SetRatings. A value holding
                                         // the delimiter is quoted, with its quotes doubled, so that
                                         // it stays one field.
-                                        String value = Convert.ToString(dgvResults[j, i].Value);
-                                        if (value.IndexOf(delimeter) >= 0)
-                                        {
-                                            value = "\"" + value.Replace("\"", "\"\"") + "\"";
-                                        }
-                                        sb.Append(value);
+                                        sb.Append(MainController.CsvField(
+                                            Convert.ToString(dgvResults[j, i].Value), delimeter));
                                         sb.Append(delimeter);
                                     }
                                 }

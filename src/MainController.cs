@@ -201,17 +201,17 @@ namespace ElviTec
                     ParticipantRating participant = ratings[i];
                     string line = string.Format(CultureInfo.InvariantCulture, "{0},{1},{2},{3},{4},{5:N1},{6:N1},{7:N1},{8:N1},{9:N1},{10},{11}",
                         participant.TabNo,
-                        CsvField(participant.FormLine),
-                        CsvField(participant.HorseName),
-                        CsvField(participant.Type),
-                        CsvField(participant.HorseJockey),
+                        CsvField(participant.FormLine, ','),
+                        CsvField(participant.HorseName, ','),
+                        CsvField(participant.Type, ','),
+                        CsvField(participant.HorseJockey, ','),
                         participant.LastStartRatings[3],
                         participant.LastStartRatings[2],
                         participant.LastStartRatings[1],
                         participant.LastStartRatings[0],
                         participant.AverageRating,
                         participant.Distance,
-                        CsvField(participant.Track));
+                        CsvField(participant.Track, ','));
                     sw.WriteLine(line);
                 }
                 sw.Close();
@@ -219,11 +219,12 @@ namespace ElviTec
         }
 
         /// <summary>
-        /// Quotes a field that holds a comma, with its quotes doubled, so that it stays one field.
+        /// Quotes a field that holds the delimiter, with its quotes doubled, so that it stays one
+        /// field. Export Race in FormMain uses it too.
         /// </summary>
-        private static string CsvField(string value)
+        internal static string CsvField(string value, char delimiter)
         {
-            if (value != null && value.IndexOf(',') >= 0)
+            if (value != null && value.IndexOf(delimiter) >= 0)
             {
                 return "\"" + value.Replace("\"", "\"\"") + "\"";
             }
