@@ -126,23 +126,23 @@ namespace ElviTec.Core
             List<Meeting> meetings = new List<Meeting>();
 
             List<string> meetingsNames, meetingsLinks, tracksStates;
-            FetchMeetingsInfo(webClient, url, out meetingsLinks, out meetingsNames, out tracksStates);
+            FetchMeetingsInfo(webClient, url, out meetingsNames, out meetingsLinks, out tracksStates);
 
             // All races of every meeting go into a single queue, so the parallel scrappers are
             // shared across meetings instead of being limited to one meeting at a time.
             Queue<RaceInfo> racesQueue = new Queue<RaceInfo>();
             problemWithWebSite = false;
-            for (int i = 0; i < meetingsLinks.Count; i++)
+            for (int i = 0; i < meetingsNames.Count; i++)
             {
                 List<string> raceNames, raceLinks;
-                bool websiteFetched = FetchRacesInfo(webClient, meetingsNames[i], out raceNames, out raceLinks);
+                bool websiteFetched = FetchRacesInfo(webClient, meetingsLinks[i], out raceNames, out raceLinks);
                 if (!websiteFetched)
                 {
                     problemWithWebSite = true;
                 }
 
                 var meeting = new Meeting();
-                meeting.Name  = meetingsLinks[i];
+                meeting.Name  = meetingsNames[i];
                 meeting.Track = tracksStates[i];
                 meetings.Add(meeting);
                 for (int raceIndex = 0; raceIndex < raceNames.Count; raceIndex++)
@@ -425,7 +425,7 @@ namespace ElviTec.Core
                 // RaceInfo is read back in the ScrapeCompleted handler to know which meeting and
                 // slot to fill. It must be set before the thread starts.
                 RaceInfo = raceInfo;
-                var thread = new Thread(new ParameterizedThreadStart(ExecuteFetch));
+                var thread = new Thread(ExecuteFetch);
                 thread.IsBackground = true;
                 thread.Start(raceInfo);
             }
@@ -470,7 +470,6 @@ namespace ElviTec.Core
                                 double raceDistance = double.Parse(raceDistanceWords[1], CultureInfo.InvariantCulture);
                                 race.Distance = raceDistance;
 
-                                reportTableNode = pageDocumentNode.SelectSingleNode("//*[@id=\"report\"]");
                                 var rows = reportTableNode.ChildNodes;
                                 // tabNumber counts scratched runners too, so TabNumber matches the
                                 // runner's number on the card even when earlier runners were
@@ -486,13 +485,13 @@ namespace ElviTec.Core
 
                                         if (!node.Attributes["class"].Value.Contains("scratched"))
                                         {
-                                            var row = new Participant();
+                                            var participant = new Participant();
                                             var cells = FetchRowCells(node);
 
-                                            row.TabNumber = tabNumber + 1;
-                                            row.FormLine = cells[1];
-                                            row.Horse = cells[2];
-                                            row.Jokey = cells[6];
+                                            participant.TabNumber = tabNumber + 1;
+                                            participant.FormLine = cells[1];
+                                            participant.Horse = cells[2];
+                                            participant.Jokey = cells[6];
 
                                             // Each runner row is followed by a detail row. The
                                             // outer index is moved onto that next element node so
@@ -511,15 +510,14 @@ namespace ElviTec.Core
                                             HtmlNode typeNode = rows[i].SelectSingleNode("td/table[1]/tr[5]/td[2]");
                                             if (typeNode != null)
                                             {
-                                                row.Type = typeNode.InnerText;
+                                                participant.Type = typeNode.InnerText;
                                             }
 
                                             HtmlNode lastStartsNode = rows[i].SelectSingleNode("td/table[2]");
 
-                                            List<LastStartInfo> lastStarts = FetchLastStarts(lastStartsNode);
-                                            row.LastStarts = lastStarts;
+                                            participant.LastStarts = FetchLastStarts(lastStartsNode);
 
-                                            race.Participants.Add(row);
+                                            race.Participants.Add(participant);
                                         }
                                         else
                                         {
@@ -551,7 +549,7 @@ namespace ElviTec.Core
                 }
                 else
                 {
-                    OnScrapCompleted(race);
+                    OnScrapeCompleted(race);
                 }
             }
 
@@ -647,7 +645,7 @@ namespace ElviTec.Core
                 return cells;
             }
 
-            private void OnScrapCompleted(Race race)
+            private void OnScrapeCompleted(Race race)
             {
                 if (ScrapeCompleted != null)
                 {
