@@ -172,17 +172,15 @@ namespace ElviTec
             for (int i = 0; i < races.Length; i++)
             {
                 ParticipantRating[] participants = mRatings[dayIndex][trackIndex][i];
-                string raceName = mRaces[dayIndex][trackIndex][i];
+                string raceName = races[i];
                 foreach (char ch in invalids)
                 {
                     raceName = raceName.Replace(ch, ' ');
                 }
 
                 raceName = raceName.Trim() + ".csv";
-                {
-                    string fileName = Path.Combine(trackPath, raceName);
-                    ExportRatings(fileName, participants);
-                }
+                string fileName = Path.Combine(trackPath, raceName);
+                ExportRatings(fileName, participants);
             }
         }
 
@@ -489,14 +487,11 @@ namespace ElviTec
             {
                 if (filter.AllRaces)
                 {
-                    List<ParticipantRating> allRatings = new List<ParticipantRating>();
-                    ParticipantRating[][] tracksArr = mRatings[dateIndex][trackIndex];
-                    for (int i = 0; i < tracksArr.Length; i++)
+                    ParticipantRating[][] raceRatings = mRatings[dateIndex][trackIndex];
+                    for (int i = 0; i < raceRatings.Length; i++)
                     {
-                        allRatings.AddRange(tracksArr[i]);
+                        ratings.AddRange(raceRatings[i]);
                     }
-
-                    ratings = allRatings;
                 }
                 else
                 {
