@@ -51,15 +51,15 @@ namespace ElviTec.Core
                 string line1 = sr.ReadLine();
                 // Whichever separator splits the header into more fields is used. On a tie, comma
                 // stays the separator.
-                int line1CommaSplit = line1.Split(';').Length;
-                if (line1CommaSplit > line1.Split(',').Length)
+                int line1SemicolonSplit = line1.Split(';').Length;
+                if (line1SemicolonSplit > line1.Split(',').Length)
                 {
                     separator = ';';
                 }
                 
                 // The header row holds one track name per column. The data cell in column i is
                 // filed under the track named by header i.
-                string[] distanceCaptions = SplitAndTrim(line1, separator);
+                string[] trackNames = SplitAndTrim(line1, separator);
 
                 while (!sr.EndOfStream)
                 {
@@ -89,13 +89,13 @@ namespace ElviTec.Core
                             string[] timevalue = timesplit[2].Split('.');
                             int minutes = int.Parse(timevalue[0]);
                             int seconds = int.Parse(timevalue[1]);
-                            int millisec = 0;
+                            int fraction = 0;
                             int fractionDigits = 0;
                             if (timevalue.Length == 3)
                             {
                                 if (!string.IsNullOrEmpty(timevalue[2].Trim()))
                                 {
-                                    millisec = int.Parse(timevalue[2]);
+                                    fraction = int.Parse(timevalue[2]);
                                     fractionDigits = timevalue[2].Trim().Length;
                                 }
                             }
@@ -105,7 +105,7 @@ namespace ElviTec.Core
                                 {
                                     // For example, "58.34" becomes 0 minutes, 58 seconds and 34 as
                                     // the fraction, giving 58.34 seconds.
-                                    millisec = seconds;
+                                    fraction = seconds;
                                     fractionDigits = timevalue[1].Trim().Length;
                                     seconds = minutes;
                                     minutes = 0;
@@ -114,9 +114,9 @@ namespace ElviTec.Core
                             // Shifts the fraction digits below one second by their count. For
                             // example, 5 gives 0.5, 45 gives 0.45 and 06 gives 0.06, so "1.02.5"
                             // gives 62.5 seconds.
-                            double divider = millisec / Math.Pow(10, fractionDigits);
-                            double time = (minutes * 60) + seconds + divider;
-                            string track = distanceCaptions[i];
+                            double fractionSeconds = fraction / Math.Pow(10, fractionDigits);
+                            double time = (minutes * 60) + seconds + fractionSeconds;
+                            string track = trackNames[i];
                             AddValue(track, trackState, distance, time);
                         }
                     }
