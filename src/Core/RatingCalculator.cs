@@ -64,9 +64,8 @@ namespace ElviTec.Core {
 			Color dataColor = Color.DodgerBlue;
 			double minValue = double.MaxValue;
 			double maxValue = double.MinValue;
-			int ratingCount;
-			for (ratingCount = 0; ratingCount < ratings.Length; ratingCount++) {
-				double lastStartRating = ratings[ratingCount];
+			for (int i = 0; i < ratings.Length; i++) {
+				double lastStartRating = ratings[i];
 				// Zero ratings are excluded so that starts without data do not pull the scale
 				// down.
 				if (Math.Abs(lastStartRating) > double.Epsilon) {
@@ -113,10 +112,9 @@ namespace ElviTec.Core {
 				Point lastValueSeen = plotPoints[0];
 				for (int i = 1; i < plotPoints.Count; i++) {
 					// Lines join the last drawn point across gaps left by zero ratings.
-					Point previousPoint = lastValueSeen;
 					Point currentPoint = plotPoints[i];
-					if (!previousPoint.IsEmpty && !currentPoint.IsEmpty) {
-						graph.DrawLine(dataPen, previousPoint, currentPoint);
+					if (!lastValueSeen.IsEmpty && !currentPoint.IsEmpty) {
+						graph.DrawLine(dataPen, lastValueSeen, currentPoint);
 					}
 					if (!currentPoint.IsEmpty) {
 						lastValueSeen = currentPoint;
