@@ -75,11 +75,11 @@ namespace ElviTec.Core
 
             try
             {
-                using (StreamWriter sr = File.CreateText(filename))
+                using (StreamWriter sw = File.CreateText(filename))
                 {
                     foreach (var pair in mNames)
                     {
-                        sr.WriteLine("{0},{1}", pair.Value, pair.Key);
+                        sw.WriteLine("{0},{1}", pair.Value, pair.Key);
                     }
                 }
             }
