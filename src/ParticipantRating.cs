@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using ElviTec.Core;
 
 namespace ElviTec
 {
@@ -28,7 +29,7 @@ namespace ElviTec
 
         public ParticipantRating()
         {
-            LastStartRatings = new double[4];
+            LastStartRatings = new double[WebDataScrapper.MAX_LAST_STARTS];
         }
     }
 }
